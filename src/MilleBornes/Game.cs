@@ -100,10 +100,10 @@ namespace MilleBornes
 				players[i].SelectedCard = 0;
 			}
 
-			// NextTurn increments before it uses the value and treats the seat numbers as 1-based.
-			// The first Clear sets queryTurn to 0, giving turnPlayer -1, and the first increment
-			// makes it 0.
-			turnPlayer = queryTurn - 1;
+			// NextTurn increments before it uses the value and treats the seat numbers as 1-based,
+			// so turnPlayer is the seat before the opening one: seat 1 opens the first hand, and
+			// each later hand opens one seat on.
+			turnPlayer = queryTurn % 4;
 		}
 
 
@@ -205,7 +205,7 @@ namespace MilleBornes
 				player.History.eventDecide(this.turnNumber, card);
 				
 				// After a safety the same player draws and plays again, which recurses into
-				// ComputerTurn.
+				// ComputerTurn; with no card left the turn passes on.
 				if (!card.isSafety)
 				{
 					NextTurn(attackType);
@@ -216,8 +216,8 @@ namespace MilleBornes
 	
 					if (player.IsEmptyHand)
 						this.NextTurn();
-
-					this.ComputerTurn(player);
+					else
+						this.ComputerTurn(player);
 				}
 			}
 			else
@@ -343,7 +343,7 @@ namespace MilleBornes
 							player.prepareTurn(this.Deck);
 
 							// Setting turnPlayer to the seat before the defender makes the loop
-							// below hand the next turn to the seat after them.
+							// below hand the next turn to the defender.
 							this.turnPlayer = playerPos - 1;
 							player.Table.CoupFourre += 1;
 
