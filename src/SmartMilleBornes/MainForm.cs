@@ -287,11 +287,14 @@ namespace SmartMilleBornes
 
 		/// <summary>
 		/// The dialogs close by disposing themselves, and Mono then leaves this window disabled and
-		/// the keys with the disposed dialog.
+		/// the keys with the disposed dialog. Mono's Application.Exit from a dialog closes this
+		/// window but leaves the program's message loop running, so the program ends here.
 		/// </summary>
 		private void ShowModal(Form dialog)
 		{
 			dialog.ShowDialog();
+			if (IsDisposed)
+				Environment.Exit(0);
 			Enabled = true;
 			Focus();
 		}
