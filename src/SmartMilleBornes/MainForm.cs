@@ -221,17 +221,18 @@ namespace SmartMilleBornes
 		}
 		#endregion
 
+		/// <summary>
+		/// The game redraws the board through UpdateGame once it reaches the human's turn.
+		/// </summary>
 		public void NewGame()
 		{
 			game.NewGame();
-			UpdateBoard();
 		}
 
 		public void ContinueGame()
 		{
 			moves.Length = 0;
 			game.ContinueGame();
-			UpdateBoard();
 		}
 
 		public void Localize()
@@ -325,7 +326,6 @@ namespace SmartMilleBornes
 			{
 				moves.Length = 0;
 				game.HumanTurn(human);
-				UpdateBoard();
 			}
 		}
 
