@@ -157,8 +157,8 @@ namespace MilleBornes
 					if (battleCard.isHazardFlatTire && !hasPunctureProof) return Card.CardType.REMEDY_CARD_SPARE_TIRE;
 					if (battleCard.isHazardOutOfGas && !hasExtraTank) return Card.CardType.REMEDY_CARD_GASOLINE;
 				
-					if ((battleCard.isHazardStop) ||
-						((battleCard.isRemedy && !battleCard.isRemedyRoll || invalidBattleCard) && !hasRightOfWay)) 					
+					if ((battleCard.isHazardStop ||
+						battleCard.isRemedy && !battleCard.isRemedyRoll || invalidBattleCard) && !hasRightOfWay) 					
 						return Card.CardType.REMEDY_CARD_ROLL;
 				}
 				else
@@ -501,9 +501,8 @@ namespace MilleBornes
 			{
 				if (!hasRightOfWay && card.isRemedyRoll) return true;
 			}
-			// With an empty battle pile any remedy passes this check while a speed limit hazard is
-			// up.
-			if (speedLimitCard!=null && speedLimitCard.isHazardSpeedLimit) return true;
+			// With an empty battle pile only end of limit goes on a speed limit hazard.
+			if (card.isRemedyEndOfLimit && !hasRightOfWay && speedLimitCard!=null && speedLimitCard.isHazardSpeedLimit) return true;
 
 			return false;
 		}

@@ -33,6 +33,15 @@ namespace SmartMilleBornes.Tests
 			Assert.True(t.canApplyHazardCard(C(T.HAZARD_CARD_SPEED_LIMIT)));
 			Assert.False(t.canApplyDistanceCard(C(T.DISTANCE_CARD_25)));
 
+			// With an empty battle pile only end of limit goes on a speed limit, and no roll is
+			// allowed after right of way.
+			Table limited = new Table();
+			limited.applyCard(C(T.HAZARD_CARD_SPEED_LIMIT));
+			Assert.True(limited.canApplyRemedyCard(C(T.REMEDY_CARD_END_OF_LIMIT)));
+			Assert.False(limited.canApplyRemedyCard(C(T.REMEDY_CARD_GASOLINE)));
+			limited.applyCard(C(T.SAFETY_CARD_RIGHT_OF_WAY));
+			Assert.False(limited.canApplyRemedyCard(C(T.REMEDY_CARD_ROLL)));
+
 			t.applyCard(C(T.REMEDY_CARD_ROLL));
 			Assert.True(t.canMove);
 			Assert.True(t.canApplyHazardCard(C(T.HAZARD_CARD_STOP)));
