@@ -182,6 +182,7 @@ namespace MilleBornes
 			Card card = player.MyTurn;
 			if (card != null)
 			{
+				this.emptyHands = 0;
 				this.AddCardToAllMemory(player, card);
 
 				if (card.isHazard)
@@ -225,6 +226,7 @@ namespace MilleBornes
 				Card c = player.discardOneFromHand();
 				if (c != null)
 				{
+					this.emptyHands = 0;
 					this.AddCardToAllMemory(player, c);
 					AnimateDecision(player, c, Player.CardDecision.CARD_DECISION_DROP);
 					this.dropCard = c;
@@ -240,6 +242,7 @@ namespace MilleBornes
 			Player.CardDecision decision = player.SelectedCardAvailableDecision;
 			if (decision != Player.CardDecision.CARD_DECISION_NONE)
 			{
+				this.emptyHands = 0;
 				Card card = player.takeCard(player.SelectedCard);
 				this.AddCardToAllMemory(player, card);
 				
@@ -358,8 +361,8 @@ namespace MilleBornes
 				}
 			}
 
-			// Seats with empty hands are skipped. emptyHands is counted for the whole round and is
-			// not reset here, so four skips in total end the round.
+			// Seats with empty hands are skipped. emptyHands counts the skips since the last card
+			// played or discarded, so four skips with no card played end the round.
 			while (nextTurnEmpty)
 			{
 				this.turnPlayer++;

@@ -91,5 +91,28 @@ namespace SmartMilleBornes.Tests
 			Assert.True(game.IsHumanTurn);
 			Assert.Equal(1, game.TurnPlayer);
 		}
+
+		[Fact]
+		public void HandEndsOnlyWhenEverySeatHasPlayedOut()
+		{
+			Join(new Game());
+			game.NewGame();
+			while (game.Deck.getFirst() != null)
+			{
+			}
+			Card.CardType[] five = Enumerable.Repeat(Card.CardType.DISTANCE_CARD_25, 5).ToArray();
+			SetHand(game[0], five);
+			SetHand(game[1]);
+			SetHand(game[2], five);
+			SetHand(game[3], five);
+
+			for (int turn = 0; ends == 0; ++turn)
+			{
+				Assert.True(turn < 5);
+				game[0].SelectedCard = 0;
+				game.HumanTurn(game[0]);
+			}
+			Assert.All(new[] { game[0], game[2], game[3] }, p => Assert.True(p.IsEmptyHand));
+		}
 	}
 }
