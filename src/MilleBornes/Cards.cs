@@ -232,10 +232,10 @@ namespace MilleBornes
 				}
 				else
 				{
-					if ((type == CardType.DISTANCE_CARD_25)) return 25;
-					else if ((type == CardType.DISTANCE_CARD_50)) return 50;
-					else if ((type == CardType.DISTANCE_CARD_75)) return 75;
-					else if ((type == CardType.DISTANCE_CARD_100)) return 100;
+					if (type == CardType.DISTANCE_CARD_25) return 25;
+					else if (type == CardType.DISTANCE_CARD_50) return 50;
+					else if (type == CardType.DISTANCE_CARD_75) return 75;
+					else if (type == CardType.DISTANCE_CARD_100) return 100;
 					return 200;
 				}
 			}

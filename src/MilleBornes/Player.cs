@@ -235,7 +235,7 @@ namespace MilleBornes
 							// card gets 999.
 							if (card.Distance == 200 && !this.table.canUseDistance200)
 								useless =  999; // Sa sert a rien
-							else if (card.Distance > ((1000 - this.table.Distance)))
+							else if (card.Distance > (1000 - this.table.Distance))
 								useless =  999; // Ya du move
 						}
 						else if (card.isHazard)
@@ -529,7 +529,7 @@ namespace MilleBornes
 			for (int i = 0; i < this.hand.Length; ++i)
 			{
 				Card card = this.hand[i];
-				if (card != null && card.Type == (type))
+				if (card != null && card.Type == type)
 					return i;
 			}
 			return -1;

@@ -204,7 +204,7 @@ namespace MilleBornes
 					res[i] = (Card.CardType)al[i];
 				}
 
-				return (Card.CardType[])res;
+				return res;
 			}
 		}
 
