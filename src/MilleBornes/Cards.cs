@@ -40,8 +40,8 @@ namespace MilleBornes
 		}
         
         /// <summary>
-        /// Weight returned for a remedy whose hazard has no copies left unplayed, so it ranks above
-        /// every other weight and is discarded first.
+        /// Weight for a card that can never help, such as a remedy whose hazard has no copies left
+        /// unplayed, so it ranks above every other weight and is discarded first.
         /// </summary>
         public const int MOST_USELESS = 999;
 

@@ -230,31 +230,31 @@ namespace MilleBornes
 						if (card.isDistance)
 						{
 							++useless;	
-							// 999 marks a card that can never help: a 200 that may not be played,
-							// or a distance that would overshoot 1000. For example, at 925 a 100
-							// card gets 999.
+							// MOST_USELESS marks a card that can never help: a 200 that may not be
+							// played, or a distance that would overshoot 1000. For example, at 925 a
+							// 100 card gets MOST_USELESS.
 							if (card.Distance == 200 && !this.table.canUseDistance200)
-								useless =  999; // Sa sert a rien
+								useless =  Card.MOST_USELESS; // Sa sert a rien
 							else if (card.Distance > (1000 - this.table.Distance))
-								useless =  999; // Ya du move
+								useless =  Card.MOST_USELESS; // Ya du move
 						}
 						else if (card.isHazard)
 						{
 							// Prevent Driving Safety
 							if (card.isHazardAccident && this.enemyTable.hasDrivingAce)
-								useless = 999;
+								useless = Card.MOST_USELESS;
 
 							// Prevent PunctureProof safety
 							else if (card.isHazardFlatTire && this.enemyTable.hasPunctureProof)
-								useless = 999;
+								useless = Card.MOST_USELESS;
 
 							// Prevent ExtraTank safety
 							else if (card.isHazardOutOfGas && this.enemyTable.hasExtraTank)
-								useless = 999;
+								useless = Card.MOST_USELESS;
 
 							// Prevent RightOfWay safety
 							else if ((card.isHazardStop || card.isHazardSpeedLimit) && this.enemyTable.hasRightOfWay)
-								useless = 999;
+								useless = Card.MOST_USELESS;
 								
 						}
 						else if (card.isRemedy)
@@ -262,13 +262,13 @@ namespace MilleBornes
 							// A remedy is dead once the matching safety is on our table or in our
 							// hand.
 							if (card.isRemedyRepair && (this.table.hasDrivingAce || this.getCardByType(Card.CardType.SAFETY_CARD_DRIVING_ACE) != -1))
-								useless = 999;
+								useless = Card.MOST_USELESS;
 							else if (card.isRemedySpareTire && (this.table.hasPunctureProof || this.getCardByType(Card.CardType.SAFETY_CARD_PUNCTURE_PROOF) != -1))
-								useless = 999;
+								useless = Card.MOST_USELESS;
 							else if (card.isRemedyGasoline && (this.table.hasExtraTank || this.getCardByType(Card.CardType.SAFETY_CARD_EXTRA_TANK) != -1))
-								useless = 999;
+								useless = Card.MOST_USELESS;
 							else if ((card.isRemedyRoll || card.isRemedyEndOfLimit) && (this.table.hasRightOfWay || this.getCardByType(Card.CardType.SAFETY_CARD_RIGHT_OF_WAY) != -1))
-								useless = 999;
+								useless = Card.MOST_USELESS;
 						}
 
 						card.Useless = useless;
