@@ -328,9 +328,9 @@ namespace MilleBornes
 		{
 			get
 			{
-				int remedy = this.SafetyCard;
-				if (remedy != -1)
-					return this.removeCard(remedy);
+				int safety = this.SafetyCard;
+				if (safety != -1)
+					return this.removeCard(safety);
 
 				int move = this.MoveCard;
 				int attack = this.AttackCard;

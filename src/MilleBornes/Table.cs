@@ -136,9 +136,9 @@ namespace MilleBornes
 			get
 			{
 				bool rollbattle = (battleCard!=null) && (battleCard.isRemedyRoll);
-				bool mayattack = (battleCard!=null) && battleCard.isHazard && isInvalidBattleCard && hasRightOfWay;
+				bool coveredhazard = (battleCard!=null) && battleCard.isHazard && isInvalidBattleCard && hasRightOfWay;
 				bool go = (battleCard==null || battleCard.isHazardStop || battleCard.isRemedy) && hasRightOfWay;
-				return (rollbattle || mayattack || go);
+				return (rollbattle || coveredhazard || go);
 			}
 		}
 
