@@ -33,8 +33,6 @@ namespace SmartMilleBornes
 			// Reads the "SmartMilleBornes.Strings" resources embedded in this assembly; every
 			// lookup in GetString depends on it.
 			resMan=new ResourceManager("SmartMilleBornes.Strings",Assembly.GetExecutingAssembly());
-
-			CurrentLocale=RU;
 		}
 
 		private Locale(string locale)
